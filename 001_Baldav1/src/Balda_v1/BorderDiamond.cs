@@ -27,6 +27,26 @@ namespace Balda_v1
 
         private Base.Image image;
 
+        public BorderDiamond(Base gx, int x, int y, int type)
+        {
+            realX = x;
+            realY = y;
+            this.x = oldx = x;
+            this.y = oldy = y;
+            this.type = type;
+            // Each flight step moves both axes by speed, so the way back takes as many steps as
+            // the way out and ends on the rest point it left from.
+            speed = 5;
+            // The wobble is a circle of radius 2 around the rest point.
+            move = new Point[28];
+            for (int i = 0; i < 28; i++)
+            {
+                move[i] = new Point((int)System.Math.Round(2 * System.Math.Cos(i * System.Math.PI / 14)), (int)System.Math.Round(2 * System.Math.Sin(i * System.Math.PI / 14)));
+            }
+            visible = true;
+            image = gx.loadImage("diamond.gif", true);
+        }
+
         public void draw(ref Base gx)
         {
             if (visible)

@@ -262,6 +262,99 @@ namespace Balda_v1
 			this.Cycle();
 		}
 
+		/// <summary>
+		/// The game's main loop: each pass takes the taps, steps the fades and animations and
+		/// draws one frame, until exit is set.
+		/// </summary>
+		private void Cycle()
+		{
+			while (!exit)
+			{
+				Application.DoEvents();
+
+				// The fade states are static, so one instance steps each class.
+				cells[0,0].calcBlend();
+				addedCell.calcBlend();
+				if (SelectedCells.Count!=0) ((SelectedCell)SelectedCells[0]).calcBlend();
+				bOk.calcBlend();
+				kbrd.calcBlend();
+				letterboard.calcBlend();
+				letterToAdd.calcBlend();
+				diamond0.fly();
+				diamond1.fly();
+				diamond2.fly();
+				diamond3.fly();
+				scbrd.move(GameBoard.CompScore, GameBoard.PlayerScore);
+				foreach (Particle p in particles) p.move();
+				while (particles.Count>0 && ((Particle)particles.Peek()).t>20) particles.Dequeue();
+				for (int i=0; i<whisps.Length; i++) whisps[i].doTurn();
+
+				if (NeedToCalcLetterBoard)
+				{
+					letterboard.calc(ref gx, ref gb);
+					NeedToCalcLetterBoard=false;
+				}
+
+				gx.beginDraw();
+				bground.draw(ref gx);
+				scbrd.draw(ref gx);
+				diamond0.draw(ref gx);
+				diamond1.draw(ref gx);
+				diamond2.draw(ref gx);
+				diamond3.draw(ref gx);
+				gx.SetBlending((byte)Cell.blend);
+				foreach (Cell cl in cells) cl.draw(ref gx);
+				gx.SetBlending((byte)SelectedCell.blend);
+				foreach (SelectedCell sc in SelectedCells) sc.draw(ref gx);
+				if (addedCell.crow!=-1)
+				{
+					gx.SetBlending((byte)AddedCell.blend);
+					addedCell.draw(ref gx);
+				}
+				gx.SetBlending((byte)LetterBoard.blend);
+				letterboard.draw(ref gx);
+				if (Keyboard.blend>0)
+				{
+					gx.SetBlending((byte)Keyboard.blend);
+					kbrd.draw(ref gx);
+					gx.SetBlending(255);
+				}
+				if (letterToAdd.image!=null) letterToAdd.draw(ref gx);
+				bExit.draw(ref gx);
+				bKbrd.draw(ref gx);
+				if (OkCancel)
+				{
+					gx.SetBlending((byte)button.blend);
+					bOk.draw(ref gx);
+					bCancel.draw(ref gx);
+					gx.SetBlending(255);
+				}
+				// OK fades the buttons out before Cancel alone is offered, so it is drawn in full.
+				else if (OnlyCancel) bCancel.draw(ref gx);
+				if (GraphicsEnabled)
+				{
+					foreach (Particle p in particles)
+					{
+						if (p.t<10) p.draw1(ref gx);
+						else p.draw2(ref gx);
+					}
+					for (int i=0; i<whisps.Length; i++)
+					{
+						whisps[i].drawAlpha255(ref gx);
+						gx.SetBlending(128);
+						whisps[i].drawAlpha64(ref gx);
+						gx.SetBlending(64);
+						whisps[i].drawAlpha32(ref gx);
+						gx.SetBlending(255);
+					}
+				}
+				gx.finishDraw();
+				Thread.Sleep(35);
+			}
+			gx.dispose();
+			this.Close();
+		}
+
 		private void Form1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			

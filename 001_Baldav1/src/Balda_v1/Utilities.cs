@@ -111,7 +111,7 @@ namespace Balda_v1
 		}
 	}
 
-	public abstract class Base
+	public abstract class Sprite
 	  {
 		public double x;
 		public double y;

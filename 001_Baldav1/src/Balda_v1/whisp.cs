@@ -4,7 +4,7 @@ using Image = SelvoLin.Displays.Base.Image;
 
 namespace Balda_v1
 {
-	public class whisp : Base
+	public class whisp : Sprite
 	{
 		private const double maxSteer = Math.PI/30;
 		private Random rnd;

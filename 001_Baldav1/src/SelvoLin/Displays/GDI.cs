@@ -50,6 +50,21 @@ namespace SelvoLin.Displays
 			/// </summary>
             public System.Drawing.Rectangle rect;
 			/// <summary>
+			/// Cette methode initialise un rectangle.
+			/// </summary>
+			public Rectangle(int x, int y, int width, int height)
+			{
+				this.x = x;
+				this.y = y;
+				this.width = width;
+				this.height = height;
+				rect = new System.Drawing.Rectangle(x, y, width, height);
+			}
+			/// <summary>
+			/// Cette methode initialise un rectangle a partir de deux coins opposés.
+			/// </summary>
+			public Rectangle(int x0, int y0, int x1, int y1, object toBeNull) : this(x0, y0, x1 - x0, y1 - y0) { }
+			/// <summary>
 			/// Indique si un point se trouve a l'interieur d'un rectangle.
 			/// </summary>
 			/// <param name="pX">la coordonné X du point.</param>

@@ -73,8 +73,8 @@ namespace SelvoLin.Displays
         public Display display;
         public PfNet(Form form)
         {
-            // SwapEffect.Copy is chosen here together with normal orientation.
-            DisplayParameters displayParameters = new DisplayParameters(PocketFrogNet.Orientation.Normal, SwapEffect.Copy);
+            // SWAP_COPY is chosen here together with normal orientation.
+            DisplayParameters displayParameters = new DisplayParameters(PocketFrogNet.Orientation.ORIENTATION_NORMAL, SwapEffect.SWAP_COPY);
             display = Display.Create(form, displayParameters);	
         }
         /// <summary>
