@@ -99,7 +99,7 @@ namespace Balda_v1
 			this.WindowState=FormWindowState.Maximized;
 			this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Form1_MouseUp);
 			this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Form1_MouseDown);
-			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Shown += new System.EventHandler(this.Form1_Load);
 		}
 
 		[STAThread]
@@ -257,8 +257,8 @@ namespace Balda_v1
 					}
 			}
 
-			// Cycle is called from inside the Load handler and does not return here while the game
-			// runs.
+			// This handler runs once the form is shown; Cycle is called from inside it and does not
+			// return here while the game runs.
 			this.Cycle();
 		}
 

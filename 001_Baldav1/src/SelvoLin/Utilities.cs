@@ -12,7 +12,7 @@ namespace SelvoLin
 		/// <summary>
 		/// Le chemin de l'application.
 		/// </summary>
-        public static string applicationPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+        public static string applicationPath = Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 		/// <summary>
 		/// variable aleatoire.
 		/// </summary>

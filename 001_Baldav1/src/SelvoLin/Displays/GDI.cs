@@ -33,7 +33,7 @@ namespace SelvoLin.Displays
                 useTransparancy = (transparentColor != null);
                 // applicationPath has no trailing separator, so one is inserted. Any load failure
                 // becomes a generic exception that carries the file name.
-                try { image = new Bitmap(Utilities.applicationPath + @"\" + name); }
+                try { image = new Bitmap(new System.IO.FileStream(Utilities.applicationPath + @"\" + name, System.IO.FileMode.Open, System.IO.FileAccess.Read)); }
                 catch { throw new System.Exception("Unable to load image: " + name); }
                 height = image.Height;
                 width = image.Width;
