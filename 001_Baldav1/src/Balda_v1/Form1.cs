@@ -289,10 +289,58 @@ namespace Balda_v1
 				while (particles.Count>0 && ((Particle)particles.Peek()).t>20) particles.Dequeue();
 				for (int i=0; i<whisps.Length; i++) whisps[i].doTurn();
 
+				if (CompTurn)
+				{
+					// A bounded number of words a pass, longest first, so that the loop keeps
+					// drawing while the computer thinks.
+					bool moved=false;
+					for (int n=0; n<40 && !moved && DictIterator<GameBoard.Dictionary.Count; n++)
+					{
+						string word=(string)GameBoard.Dictionary[DictIterator++];
+						if (word==GameBoard.MainWord || GameBoard.CompWords.Contains(word)
+							|| GameBoard.PlayerWords.Contains(word) || !gb.FindWord(word)) continue;
+						gb.Board[GameBoard.LetterCoord.X, GameBoard.LetterCoord.Y]=GameBoard.Letter;
+						GameBoard.CompWords.Add(word);
+						GameBoard.CompScore+=word.Length;
+						NeedToCalcLetterBoard=true;
+						SelectedCells.Clear();
+						for (int i=0; i<word.Length; i++)
+						{
+							Cell cl=cells[gb.Jail[GameBoard.DictIndex][i].Y, gb.Jail[GameBoard.DictIndex][i].X];
+							SelectedCells.Add(new SelectedCell(cl.X, cl.Y, cl.crow, cl.ccol));
+						}
+						SelectedCell.mode=2;
+						ReadyToDelCompWord=true;
+						moved=true;
+					}
+					// When no word fits anywhere, the computer passes.
+					if (moved || DictIterator>=GameBoard.Dictionary.Count)
+					{
+						CompTurn=false;
+						KeyboardAble=true;
+						DictIterator=0;
+						Cell.mode=2;
+						diamond0.mode=2;
+						diamond1.mode=2;
+						diamond2.mode=2;
+						diamond3.mode=2;
+						LetterBoard.mode=2;
+						scbrd.mode=2;
+					}
+				}
+
 				if (NeedToCalcLetterBoard)
 				{
 					letterboard.calc(ref gx, ref gb);
 					NeedToCalcLetterBoard=false;
+				}
+
+				// The mood picture changes only when the lead does.
+				emo=GameBoard.PlayerScore>GameBoard.CompScore ? 1 : GameBoard.PlayerScore<GameBoard.CompScore ? 2 : 0;
+				if (emo!=oldemo)
+				{
+					bground.emotion=emo;
+					oldemo=emo;
 				}
 
 				gx.beginDraw();
@@ -322,6 +370,8 @@ namespace Balda_v1
 				if (letterToAdd.image!=null) letterToAdd.draw(ref gx);
 				bExit.draw(ref gx);
 				bKbrd.draw(ref gx);
+				if (CompTurn) CompThink.draw(ref gx);
+				if (AddWordToDictionary) CompMem.draw(ref gx);
 				if (OkCancel)
 				{
 					gx.SetBlending((byte)button.blend);
@@ -1383,6 +1433,7 @@ namespace Balda_v1
 
 			emo=0;
 			oldemo=0;
+			bground.emotion=0;
 			MainMenuReturn=-1;
 
 			scbrd=new ScoreBoard();

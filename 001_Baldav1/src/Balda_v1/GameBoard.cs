@@ -97,6 +97,66 @@ namespace Balda_v1
 		}
 
 		/// <summary>
+		/// Whether word can be made by adding one letter: a path of side-by-side cells, none
+		/// twice, that spells it and takes exactly one empty cell (for two letters or more, the
+		/// path itself puts a filled cell beside it). If so, RootWord, Letter, LetterCoord and
+		/// Jail[DictIndex], the path, tell the move.
+		/// </summary>
+		public bool FindWord(string word)
+		{
+			Dict[DictIndex] = word;
+			// (0, 0) is a real cell, so the path left by an earlier search is cleared first.
+			for (int i = 0; i < Jail[DictIndex].Length; i++)
+			{
+				Jail[DictIndex][i] = new Point(-1, -1);
+			}
+			if (word.Length > Jail[DictIndex].Length) return false;
+			Letter = null;
+			for (int i = 0; i < Rows; i++)
+			{
+				for (int j = 0; j < Columns; j++)
+				{
+					Depth = 0;
+					if (PathFrom(i, j))
+					{
+						RootWord = word;
+						return true;
+					}
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Tries to go on with letter Depth of the word at the cell, then with the next letters
+		/// at its four neighbours.
+		/// </summary>
+		private bool PathFrom(int Row, int Column)
+		{
+			if (Row < 0 || Row >= Rows || Column < 0 || Column >= Columns || IsInJail(Row, Column)) return false;
+			string word = Dict[DictIndex];
+			string letter = word[Depth].ToString();
+			bool empty = Board[Row, Column] == " ";
+			if (empty)
+			{
+				if (Letter != null) return false;
+				Letter = letter;
+				LetterCoord = new Point(Row, Column);
+			}
+			else if (Board[Row, Column] != letter) return false;
+
+			Jail[DictIndex][Depth] = new Point(Row, Column);
+			Depth++;
+			if (Depth == word.Length ? Letter != null
+				: PathFrom(Row - 1, Column) || PathFrom(Row + 1, Column) || PathFrom(Row, Column - 1) || PathFrom(Row, Column + 1))
+				return true;
+			Depth--;
+			Jail[DictIndex][Depth] = new Point(-1, -1);
+			if (empty) Letter = null;
+			return false;
+		}
+
+		/// <summary>
 		/// The Point stores the row in X and the column in Y, so Jail entries must be built the
 		/// same way.
 		/// </summary>
