@@ -1323,7 +1323,7 @@ namespace Balda_v1
 				offscreenGraphics.DrawString(GameBoard.PlayerScore.ToString(), 
 					new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold),
 					new SolidBrush(Color.DarkOrange),
-					new Rectangle(200, 140, 20, 20));
+					new Rectangle(200, 140, 40, 20));
 				
 				ypos=180; 
 				if (GameBoard.CompWords.Count<=10)
@@ -1360,7 +1360,7 @@ namespace Balda_v1
 				offscreenGraphics.DrawString(GameBoard.CompScore.ToString(), 
 					new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold),
 					new SolidBrush(Color.DarkOrange),
-					new Rectangle(200, 290, 20, 20));
+					new Rectangle(200, 290, 40, 20));
 
 				Graphics g=this.CreateGraphics();
 				
