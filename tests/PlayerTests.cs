@@ -21,6 +21,8 @@ namespace Balda_v1.Tests
                 TapCell(0, 0),
                 Check(game => Assert.False(game.Get<bool>("OkCancel"))),
                 TapCell(1, 1), Ok,
+                // A path through the new letter, cancelled, does not count for the next path.
+                TapCell(1, 1), Cancel, KeyboardButton, Key('т'), TapCell(1, 1), Ok,
                 // (2, 4) is not beside (2, 2), and OK waits for the path to take the new letter.
                 TapCell(2, 2), TapCell(2, 4), TapCell(2, 1),
                 Check(game => Assert.False(game.Get<bool>("OkCancel"))),

@@ -727,6 +727,7 @@ namespace Balda_v1
 								}
 								scbrd.mode=2;
 								GoodPlaceToAddLetter=false;
+								GoodWord=false;
 							}
 							if (OkCancel)
 							{
@@ -754,6 +755,7 @@ namespace Balda_v1
 										SelectedCell.mode=1;
 									}
 									GoodPlaceToAddLetter=false;
+									GoodWord=false;
 									scbrd.mode=2;
 								}
 								// OK moves through three stages: confirm the placed letter, then
@@ -1372,6 +1374,8 @@ namespace Balda_v1
 
 				Application.DoEvents(); 
 			}
+			offscreenGraphics.Dispose();
+			Offscreen.Dispose();
 		}
 
 		public bool InSelectedCells(ref SelectedCell newcell)	//проверяем содержится ли ячейка в векторе
@@ -1828,6 +1832,7 @@ namespace Balda_v1
 				Application.DoEvents();
 				Thread.Sleep(35);
 			}
+			Rules.Dispose();
 		}
 
 		/// <summary>
@@ -1856,6 +1861,11 @@ namespace Balda_v1
 				Application.DoEvents();
 				Thread.Sleep(35);
 			}
+			offscreenG.Dispose();
+			amem.Dispose();
+			Settings.Dispose();
+			act1.Dispose();
+			act2.Dispose();
 		}
 
 		bool IsDictGrows() //проверка сокращения словаря
