@@ -21,12 +21,13 @@ namespace SelvoLin.Displays
                 width = surface.Width;
             }
             /// <summary>
-            /// Creates a blank surface, for example as a SetRenderTarget target. height and width
-            /// stay 0 here, so fullRect and any size based drawing see an empty image.
+            /// Creates a blank surface, for example as a SetRenderTarget target.
             /// </summary>
             public Image(uint Width, uint Height)
             {
                 surface = new Surface(Width, Height);
+                height = (int)Height;
+                width = (int)Width;
             }
             public override Base.Rectangle fullRect { get { return new Rectangle(0, 0, width, height); } }
         }
@@ -102,10 +103,9 @@ namespace SelvoLin.Displays
         public override void drawImageStretched(int x, int y, Base.Image image, int pixelFactor)
         {
             Rect tmpDst = new PocketFrogNet.Rect(x, y, x + image.width, y + image.height);
-            // The source rectangle is built from the destination coordinates plus pixelFactor on
-            // every side, not from the image origin. With x = 10, width 20 and pixelFactor 2, the
-            // source runs from 8 to 32 while the destination is 10 to 30.
-            Rect tmpSrc = new PocketFrogNet.Rect(x - pixelFactor, y - pixelFactor, x + image.width + pixelFactor, y + image.height + pixelFactor);
+            // The source is the image less pixelFactor on every side, so its middle is enlarged to
+            // the image's own size. With width 20 and pixelFactor 2, the source runs from 2 to 18.
+            Rect tmpSrc = new PocketFrogNet.Rect(pixelFactor, pixelFactor, image.width - pixelFactor, image.height - pixelFactor);
             display.BlitStretch(tmpSrc, ((Image)image).surface, tmpDst);
         }
         public override void drawLine(int x1, int y1, int x2, int y2, Base.Color color)
