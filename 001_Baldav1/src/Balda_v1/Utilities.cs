@@ -36,10 +36,11 @@ namespace Balda_v1
 
 				// filename is appended without a separator, so it must begin with a path
 				// separator.
-				FileStream fs = new FileStream(Result + filename, FileMode.Open, FileAccess.Read, FileShare.None);
-				Bitmap bmp = new Bitmap(fs);
-				fs.Close();
-				return bmp;
+				using (FileStream fs = new FileStream(Result + filename, FileMode.Open, FileAccess.Read, FileShare.None))
+				{
+					Bitmap bmp = new Bitmap(fs);
+					return bmp;
+				}
 			} 
 			catch (Exception) 
 			{

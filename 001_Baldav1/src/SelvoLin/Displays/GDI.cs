@@ -138,7 +138,11 @@ namespace SelvoLin.Displays
 		/// Cette methode permet de nettoyer l'ecran.
 		/// </summary>
 		/// <param name="color">La couleur qui servira a remplir l'ecran.</param>
-        public override void clear(Base.Color color) { bufferGraphics.FillRectangle(new SolidBrush(((Color)color).color), 0, 0, bufferBmp.Width, bufferBmp.Height); }
+        public override void clear(Base.Color color)
+        {
+            using (SolidBrush brush = new SolidBrush(((Color)color).color))
+                bufferGraphics.FillRectangle(brush, 0, 0, bufferBmp.Width, bufferBmp.Height);
+        }
 		/// <summary>
 		/// Cette methode permet de retourner un objet permettant la gestion des couleurs.
 		/// </summary>
@@ -198,7 +202,11 @@ namespace SelvoLin.Displays
 		/// <param name="y">La coordonné Y de départ (à la place du point superieur/gauche levé).</param>
 		/// <param name="color">La couleur de la ligne.</param>
 		/// <param name="length">La longueur de la ligne.</param>
-		public override void drawLineH(int x, int y, int length, Base.Color color) { bufferGraphics.DrawLine(new System.Drawing.Pen(((Color)color).color), x, y, x + length, y); }
+		public override void drawLineH(int x, int y, int length, Base.Color color)
+		{
+			using (System.Drawing.Pen pen = new System.Drawing.Pen(((Color)color).color))
+				bufferGraphics.DrawLine(pen, x, y, x + length, y);
+		}
 		/// <summary>
 		/// Cette methode permet de dessiner un pixel.
 		/// </summary>
@@ -206,13 +214,12 @@ namespace SelvoLin.Displays
 		/// <param name="y">La coordonné Y de départ (à la place du point superieur/gauche levé).</param>
 		/// <param name="color">La couleur du pixel à dessiner.</param>
 		public override void drawPixel(int x, int y, Base.Color color) { bufferBmp.SetPixel(x, y, ((Color)color).color); }
-        /// <summary>
-        /// bufferBmp and imgAtt are not released here.
-        /// </summary>
         public override void dispose()
         {
             bufferGraphics.Dispose();
             screenGraphics.Dispose();
+            bufferBmp.Dispose();
+            imgAtt.Dispose();
         }
 		/// <summary>
 		/// Cette methode permet de retourner un objet permettant la gestion d'un  point.
@@ -246,7 +253,7 @@ namespace SelvoLin.Displays
 		/// <param name="name">Le nom de l'image à charger.</param>
 		/// <param name="hidePink">Indique si la couleur utilisée dans les images ressemble au rose.</param>
 		/// <returns>Retourne une nouvelle instance d'une image.</returns>
-        public override Base.Image loadImage(string name, bool hidePink) { return new Image(name, new Color(0xFF, 0, 0xFF)); }
+        public override Base.Image loadImage(string name, bool hidePink) { return new Image(name, hidePink ? new Color(0xFF, 0, 0xFF) : null); }
         /// <summary>
         /// Blending has no effect in this back end.
         /// </summary>
@@ -259,7 +266,11 @@ namespace SelvoLin.Displays
 		/// <param name="x2">La coordonné X du second point.</param>
 		/// <param name="y2">La coordonné Y du second point.</param>
 		/// <param name="color">La couleur de la ligne.</param>
-		public override void drawLine(int x1, int y1, int x2, int y2, Base.Color color) { bufferGraphics.DrawLine(new System.Drawing.Pen(((Color)color).color), x1, y1, x2, y2); }
+		public override void drawLine(int x1, int y1, int x2, int y2, Base.Color color)
+		{
+			using (System.Drawing.Pen pen = new System.Drawing.Pen(((Color)color).color))
+				bufferGraphics.DrawLine(pen, x1, y1, x2, y2);
+		}
         /// <summary>
         /// Draws nothing in this back end.
         /// </summary>
