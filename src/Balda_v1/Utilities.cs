@@ -22,24 +22,21 @@ namespace Balda_v1
 			SinusArray = new float[361];
 			CosinusArray = new float[361];
 			for(int i=0;i<361;i++)
-				SinusArray[i] = (float)Math.Sin(GradToRad(i));
+				SinusArray[i] = (float)Math.Sin(DegToRad(i));
 			for(int i=0;i<361;i++)
-				CosinusArray[i] = (float)Math.Cos(GradToRad(i));
+				CosinusArray[i] = (float)Math.Cos(DegToRad(i));
 		}
 
 		public static Bitmap LoadFromAppFolder(string filename) {
 			try
 			{
-				Assembly CurAssembly = Assembly.GetExecutingAssembly();
-				string CurFullPathName = CurAssembly.GetModules()[0].FullyQualifiedName;
-				string Result = Path.GetDirectoryName(CurFullPathName);
+				string folder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
 
 				// filename is appended without a separator, so it must begin with a path
 				// separator.
-				using (FileStream fs = new FileStream(Result + filename, FileMode.Open, FileAccess.Read, FileShare.None))
+				using (FileStream fs = new FileStream(folder + filename, FileMode.Open, FileAccess.Read, FileShare.None))
 				{
-					Bitmap bmp = new Bitmap(fs);
-					return bmp;
+					return new Bitmap(fs);
 				}
 			} 
 			catch (Exception) 
@@ -49,18 +46,14 @@ namespace Balda_v1
 			}
 		}
 
-		public static float RadToGrad(float radians)
+		public static float RadToDeg(float radians)
 		{
-			float result = 0;
-			result = (float)Math.Round(Convert.ToDouble(radians*(180/Math.PI)));
-			return result;
+			return (float)Math.Round(radians*(180/Math.PI));
 		}
 
-		public static float GradToRad(float gradus)
+		public static float DegToRad(float degrees)
 		{
-			float result = 0;
-			result = (float)(gradus*Convert.ToDouble(2*Math.PI/360));
-			return result;
+			return (float)(degrees*(2*Math.PI/360));
 		}
 
 		/// <summary>
@@ -70,22 +63,21 @@ namespace Balda_v1
 		/// </summary>
 		public static float GetSin(float radians)
 		{
-			int wsgradus = (int)RadToGrad(radians);
-			if(wsgradus < 0)
+			int degrees = (int)RadToDeg(radians);
+			if(degrees < 0)
 			{
-				wsgradus = 360-Math.Abs(wsgradus);
+				degrees = 360-Math.Abs(degrees);
 			}
-			while(wsgradus > 360)
+			while(degrees > 360)
 			{
-				wsgradus -= 360;
+				degrees -= 360;
 			}
-			for(;wsgradus < -360;wsgradus+=360);
-			if(wsgradus < 0)
+			for(;degrees < -360;degrees+=360);
+			if(degrees < 0)
 			{
-				wsgradus = 360-Math.Abs(wsgradus);
+				degrees = 360-Math.Abs(degrees);
 			}
-			float wsresult = SinusArray[wsgradus];
-			return wsresult;
+			return SinusArray[degrees];
 		}
 
 		/// <summary>
@@ -93,22 +85,21 @@ namespace Balda_v1
 		/// </summary>
 		public static float GetCos(float radians)
 		{
-			int wsgradus = (int)RadToGrad(radians);
-			if(wsgradus < 0)
+			int degrees = (int)RadToDeg(radians);
+			if(degrees < 0)
 			{
-				wsgradus = 360-Math.Abs(wsgradus);
+				degrees = 360-Math.Abs(degrees);
 			}
-			while(wsgradus > 360)
+			while(degrees > 360)
 			{
-				wsgradus -= 360;
+				degrees -= 360;
 			}
-			for(;wsgradus < -360;wsgradus+=360);
-			if(wsgradus < 0)
+			for(;degrees < -360;degrees+=360);
+			if(degrees < 0)
 			{
-				wsgradus = 360-Math.Abs(wsgradus);
+				degrees = 360-Math.Abs(degrees);
 			}
-			float wsresult = CosinusArray[wsgradus];
-			return wsresult;
+			return CosinusArray[degrees];
 		}
 	}
 
