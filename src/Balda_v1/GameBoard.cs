@@ -71,7 +71,7 @@ namespace Balda_v1
             ArrayList fiveLetter = new ArrayList();
             for (int i = 0; i < Dictionary.Count; i++)
             {
-                if(((string)Dictionary[i]).Length == 5)
+                if(((string)Dictionary[i]).Length == Columns)
                     fiveLetter.Add(((string)Dictionary[i]).Clone());
             }
 

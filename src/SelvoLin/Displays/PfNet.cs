@@ -16,7 +16,7 @@ namespace SelvoLin.Displays
                 if (surface == null) throw new System.Exception("Unable to load image: " + name);
                 // The mask is set only when a key is given, in the 16 bit form produced by
                 // PFUtility.color.
-                if (transparentColor != null) surface.SetColorMask((int)transparentColor.color);
+                if (transparentColor != null) surface.SetColorMask(transparentColor.color);
                 height = surface.Height;
                 width = surface.Width;
             }
