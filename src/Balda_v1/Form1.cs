@@ -138,7 +138,7 @@ namespace Balda_v1
 			CompMem.image=gx.loadImage("comix_mem.gif", true);
 
 			whisps=new whisp[10];
-			for(int i=0;i<10;i++) whisps[i]=new whisp(gx);
+			for(int i=0;i<whisps.Length;i++) whisps[i]=new whisp(gx);
 
 			Particle.LoadImages(gx);
 			particles=new Queue();
@@ -214,22 +214,19 @@ namespace Balda_v1
 				
 			try
 			{
-				Assembly a = Assembly.GetExecutingAssembly();
-				string s = a.GetModules()[0].FullyQualifiedName;
-				string s1=System.IO.Path.GetDirectoryName(s);
+				string folder=System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
 				// The dictionary sits in the dic folder beside the executing module; any failure
 				// to open or read it is swallowed and leaves the dictionary empty or partly
 				// filled.
-				FileStream f=new FileStream(s1+"\\dic\\bdic.slv", FileMode.Open, FileAccess.Read, FileShare.None);
+				FileStream f=new FileStream(folder+"\\dic\\bdic.slv", FileMode.Open, FileAccess.Read, FileShare.None);
 				StreamReader sr=new StreamReader(f, System.Text.Encoding.UTF8 );
 				while (sr.Peek() >= 0) 
 					GameBoard.Dictionary.Add(sr.ReadLine());
 				sr.Close(); 
-				LengthComparer myComp=new LengthComparer();
 				// Sorted by word length through LengthComparer; the word search and SetNewWord may
-				// depend on this order, so new words added later (line 574) stay unsorted until
-				// the next reload.
-				GameBoard.Dictionary.Sort(myComp);
+				// depend on this order, so words that OK adds later stay unsorted until the next
+				// reload.
+				GameBoard.Dictionary.Sort(new LengthComparer());
 			}
 			catch(Exception)
 			{
@@ -245,8 +242,8 @@ namespace Balda_v1
 			MainMenuShow();
 			LetsGo=true;
 
-			// HardGame starts true and no settings screen has run yet, so this trim has no effect
-			// at first load; it matters only when this code runs with HardGame already false.
+			// When New game was chosen, InitializeGame has already trimmed the list the same way,
+			// so this finds nothing left to remove.
 			if (!HardGame)
 			{
 				for (int i=0; i<GameBoard.Dictionary.Count; i++)
@@ -1200,9 +1197,9 @@ namespace Balda_v1
 			{
 				int gameover=0;
 				//checking board
-				for (int i=0; i<5; i++)
+				for (int i=0; i<gb.Rows; i++)
 				{
-					for (int j=0; j<5; j++)
+					for (int j=0; j<gb.Columns; j++)
 					{
 						if (gb.Board[i,j]==" ") gameover++;
 					}
@@ -1295,7 +1292,7 @@ namespace Balda_v1
 				{
 					for (int i=0; i<GameBoard.PlayerWords.Count; i++)
 					{
-						offscreenGraphics.DrawString(((ArrayList)GameBoard.PlayerWords)[i].ToString(), 
+						offscreenGraphics.DrawString(GameBoard.PlayerWords[i].ToString(), 
 							new Font(FontFamily.GenericSansSerif, 10, FontStyle.Regular),
 							new SolidBrush(Color.AntiqueWhite),
 							new Rectangle(20, ypos, 200, 20));
@@ -1306,7 +1303,7 @@ namespace Balda_v1
 				{
 					for (int i=0; i<10; i++)
 					{
-						offscreenGraphics.DrawString(((ArrayList)GameBoard.PlayerWords)[i].ToString(), 
+						offscreenGraphics.DrawString(GameBoard.PlayerWords[i].ToString(), 
 							new Font(FontFamily.GenericSansSerif, 10, FontStyle.Regular),
 							new SolidBrush(Color.AntiqueWhite),
 							new Rectangle(20, ypos, 200, 20));
@@ -1315,7 +1312,7 @@ namespace Balda_v1
 					ypos=40; 
 					for (int i=10; i<GameBoard.PlayerWords.Count; i++)
 					{
-						offscreenGraphics.DrawString(((ArrayList)GameBoard.PlayerWords)[i].ToString(), 
+						offscreenGraphics.DrawString(GameBoard.PlayerWords[i].ToString(), 
 							new Font(FontFamily.GenericSansSerif, 10, FontStyle.Regular),
 							new SolidBrush(Color.AntiqueWhite),
 							new Rectangle(120, ypos, 200, 20));
@@ -1332,7 +1329,7 @@ namespace Balda_v1
 				{
 					for (int i=0; i<GameBoard.CompWords.Count; i++)
 					{
-						offscreenGraphics.DrawString(((ArrayList)GameBoard.CompWords)[i].ToString(), 
+						offscreenGraphics.DrawString(GameBoard.CompWords[i].ToString(), 
 							new Font(FontFamily.GenericSansSerif, 10, FontStyle.Regular),
 							new SolidBrush(Color.AntiqueWhite),
 							new Rectangle(20, ypos, 200, 20));
@@ -1343,7 +1340,7 @@ namespace Balda_v1
 				{
 					for (int i=0; i<10; i++)
 					{
-						offscreenGraphics.DrawString(((ArrayList)GameBoard.CompWords)[i].ToString(), 
+						offscreenGraphics.DrawString(GameBoard.CompWords[i].ToString(), 
 							new Font(FontFamily.GenericSansSerif, 10, FontStyle.Regular),
 							new SolidBrush(Color.AntiqueWhite),
 							new Rectangle(20, ypos, 200, 20));
@@ -1352,7 +1349,7 @@ namespace Balda_v1
 					ypos=180; 
 					for (int i=10; i<GameBoard.CompWords.Count; i++)
 					{
-						offscreenGraphics.DrawString(((ArrayList)GameBoard.CompWords)[i].ToString(), 
+						offscreenGraphics.DrawString(GameBoard.CompWords[i].ToString(), 
 							new Font(FontFamily.GenericSansSerif, 10, FontStyle.Regular),
 							new SolidBrush(Color.AntiqueWhite),
 							new Rectangle(120, ypos, 200, 20));
@@ -1508,21 +1505,18 @@ namespace Balda_v1
 			{
 				try
 				{
-					Assembly a = Assembly.GetExecutingAssembly();
-					string s = a.GetModules()[0].FullyQualifiedName;
-					string s1=System.IO.Path.GetDirectoryName(s);
+					string folder=System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
 					// FileMode.Open with Write access overwrites from the start without
 					// truncating, so if the new content is shorter, old trailing bytes stay in the
 					// file.
-					FileStream f=new FileStream(s1+"\\dic\\bdic.slv", FileMode.Open, FileAccess.Write, FileShare.None);
+					FileStream f=new FileStream(folder+"\\dic\\bdic.slv", FileMode.Open, FileAccess.Write, FileShare.None);
 					StreamWriter sw=new StreamWriter(f, System.Text.Encoding.UTF8);
 					foreach (string str in GameBoard.Dictionary)
 					{
 						sw.WriteLine(str);
 					}
 					sw.Close();
-					LengthComparer myComp=new LengthComparer();
-					GameBoard.Dictionary.Sort(myComp);
+					GameBoard.Dictionary.Sort(new LengthComparer());
 				}
 
 				catch(Exception)
@@ -1537,16 +1531,13 @@ namespace Balda_v1
                 GameBoard.Dictionary.Clear();
                 try
                 {
-                    Assembly a = Assembly.GetExecutingAssembly();
-                    string s = a.GetModules()[0].FullyQualifiedName;
-                    string s1 = System.IO.Path.GetDirectoryName(s);
-                    FileStream f = new FileStream(s1 + "\\dic\\bdic.slv", FileMode.Open, FileAccess.Read, FileShare.None);
+                    string folder = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
+                    FileStream f = new FileStream(folder + "\\dic\\bdic.slv", FileMode.Open, FileAccess.Read, FileShare.None);
                     StreamReader sr = new StreamReader(f, System.Text.Encoding.UTF8);
                     while (sr.Peek() >= 0)
                         GameBoard.Dictionary.Add(sr.ReadLine());
                     sr.Close();
-                    LengthComparer myComp = new LengthComparer();
-                    GameBoard.Dictionary.Sort(myComp);
+                    GameBoard.Dictionary.Sort(new LengthComparer());
                 }
                 catch (Exception)
                 {
@@ -1580,11 +1571,11 @@ namespace Balda_v1
 			// Fireworks for the win screen; a whisp is moved each frame and drawn three times at
 			// falling alpha to leave a trail.
 			whisp[] fworks=new whisp[7];
-			for (int lx=0; lx<7; lx++) fworks[lx]=new whisp(gx);
+			for (int lx=0; lx<fworks.Length; lx++) fworks[lx]=new whisp(gx);
 
 			IsGameOver=true;
 			int go=0;
-			SelvoLin.Displays.Base.Image NTE=gx.loadImage("plwin.gif", false);
+			SelvoLin.Displays.Base.Image outcome=gx.loadImage("plwin.gif", false);
 			sap =new SelvoLin.Displays.PfNet.Image(1, 1);
 			while (IsGameOver)
 			{
@@ -1606,7 +1597,7 @@ namespace Balda_v1
 				gx.drawImageRotated(sap, 120, 100, 0f);
 				if (go>30) 
 				{
-					gx.drawImageRotated(NTE, 120, 200, 0f);
+					gx.drawImageRotated(outcome, 120, 200, 0f);
 					for (int j=0; j<fworks.Length; j++)
 					{
 						fworks[j].drawAlpha255(ref gx);
@@ -1629,7 +1620,7 @@ namespace Balda_v1
 		{
 			IsGameOver=true;
 			int go=0;
-			SelvoLin.Displays.Base.Image NTE=gx.loadImage("pllose.gif", false);
+			SelvoLin.Displays.Base.Image outcome=gx.loadImage("pllose.gif", false);
 			sap =new SelvoLin.Displays.PfNet.Image(1, 1);
 			while (IsGameOver)
 			{
@@ -1669,7 +1660,7 @@ namespace Balda_v1
 				gx.SetBlending(255);
 				gx.drawImageRotated(sap, 120, 100, 0f);
 				if (go>30) 
-					gx.drawImageRotated(NTE, 120, 200, 0f);
+					gx.drawImageRotated(outcome, 120, 200, 0f);
 				gx.finishDraw();
 				Thread.Sleep(35);
 				Application.DoEvents();
@@ -1680,16 +1671,16 @@ namespace Balda_v1
 		public void PlNone() //показ анимации окончания игры
 		{
 			whisp[] fworks;
-			// steps is a byte, so it wraps around on overflow. It starts at 255 and the bounce
+			// alpha is a byte, so it wraps around on overflow. It starts at 255 and the bounce
 			// begins only after go 31, so the early adds wrap it from 255 to 4.
-			byte steps=255;
-			int skst=5;
+			byte alpha=255;
+			int alphaStep=5;
 			fworks=new whisp[3];
-			for (int lx=0; lx<3; lx++) fworks[lx]=new whisp(gx);
+			for (int lx=0; lx<fworks.Length; lx++) fworks[lx]=new whisp(gx);
 
 			IsGameOver=true;
 			int go=0;
-			SelvoLin.Displays.Base.Image NTE=gx.loadImage("plnone.gif", false);
+			SelvoLin.Displays.Base.Image outcome=gx.loadImage("plnone.gif", false);
 			sap =new SelvoLin.Displays.PfNet.Image(1, 1);
 			while (IsGameOver)
 			{
@@ -1709,18 +1700,18 @@ namespace Balda_v1
 				gx.clear(blackcolor);
 				
 				//fliker
-				if (steps>220 || steps<10)
+				if (alpha>220 || alpha<10)
 				{
-					if (go>31) skst=-skst;
+					if (go>31) alphaStep=-alphaStep;
 				}
-				steps+=(byte)skst;
+				alpha+=(byte)alphaStep;
 
-				gx.SetBlending(steps);
+				gx.SetBlending(alpha);
 				gx.drawImageRotated(sap, 120, 100, 0f);
 				gx.SetBlending(255);
 				if (go>30) 
 				{
-					gx.drawImageRotated(NTE, 120, 200, 0f);
+					gx.drawImageRotated(outcome, 120, 200, 0f);
 					for (int j=0; j<fworks.Length; j++)
 					{
 						fworks[j].drawAlpha255(ref gx);
@@ -1770,15 +1761,11 @@ namespace Balda_v1
 		{
 			MainMenuOn=true;
 			Bitmap Menu=Utility.LoadFromAppFolder("\\images\\MainMenu.jpg");
-			Bitmap amem=new Bitmap(240, 320);
-			Graphics offscreenG=Graphics.FromImage(amem);
 
 			while (true)
 			{
 				while (MainMenuOn)
 				{
-					offscreenG.DrawImage(Menu, 0, 0);
-					
 					Graphics g=this.CreateGraphics();
 					
 					g.DrawImage(Menu, 0, 0);
@@ -1845,8 +1832,8 @@ namespace Balda_v1
 			Bitmap act1=Utility.LoadFromAppFolder("\\images\\act1.jpg");
 			Bitmap act2=Utility.LoadFromAppFolder("\\images\\act2.jpg");
 
-			Bitmap amem=new Bitmap(240, 320);
-			Graphics offscreenG=Graphics.FromImage(amem);
+			Bitmap offscreen=new Bitmap(240, 320);
+			Graphics offscreenG=Graphics.FromImage(offscreen);
 
 			while (SettingsMenuOn)
 			{
@@ -1856,13 +1843,13 @@ namespace Balda_v1
 				Graphics g=this.CreateGraphics();
 				
 
-				g.DrawImage(amem, 0, 0);
+				g.DrawImage(offscreen, 0, 0);
 				g.Dispose();
 				Application.DoEvents();
 				Thread.Sleep(35);
 			}
 			offscreenG.Dispose();
-			amem.Dispose();
+			offscreen.Dispose();
 			Settings.Dispose();
 			act1.Dispose();
 			act2.Dispose();
@@ -1873,10 +1860,8 @@ namespace Balda_v1
 			int c=0;
 			try
 			{
-				Assembly a = Assembly.GetExecutingAssembly();
-				string s = a.GetModules()[0].FullyQualifiedName;
-				string s1=System.IO.Path.GetDirectoryName(s);
-				FileStream f=new FileStream(s1+"\\dic\\bdic.slv", FileMode.Open, FileAccess.Read, FileShare.None);
+				string folder=System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
+				FileStream f=new FileStream(folder+"\\dic\\bdic.slv", FileMode.Open, FileAccess.Read, FileShare.None);
 				StreamReader sr=new StreamReader(f, System.Text.Encoding.UTF8 );
 				while (sr.Peek() >= 0) { sr.ReadLine(); c++;}
 				sr.Close(); 
