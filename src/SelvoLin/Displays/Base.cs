@@ -135,7 +135,7 @@ namespace SelvoLin.Displays
 		/// <param name="Y">La coordonné Y de départ  (un point de reference)</param>
 		/// <param name="alignement">L'emplacement relatif.</param>
 		/// <param name="numbers">L'image des chiffres a ecrire.</param>
-		/// <param name="numbersRects">lesointeurs des differentes parties de l'image de reference (dans l'ordre normal, 0 à 9).</param>
+		/// <param name="numbersRects">les pointeurs des differentes parties de l'image de reference (dans l'ordre normal, 0 à 9).</param>
 		public void drawNumber(long number, int X, int Y, Alignement alignement, Image numbers, Rectangle[] numbersRects)
         {
             // Negative numbers draw nothing at all; zero is drawn as a single digit "0".
